@@ -115,6 +115,19 @@ public class BallhitController : MonoBehaviour {
 			GameManager._obj._lastBallDot = false;
 			PlayerController._obj.CancelFreeHit();
 			PlayerController._obj.UpdateScore(1,0);
+		}else
+		if(_col.transform.name == "Wicket_hand")
+		{
+			// The catching hand takes the ball: caught, handled as BallController handles the stumps.
+			PlayerController._obj.ShowCatchOutAnim();
+			GameManager._obj._lastBallDot = false;
+			if(!GameManager._obj._freeHitShot)
+			{
+				PlayerController._obj.TEMP_SCORE = 0;
+				GameManager._obj._currentStats.s_catchout ++;
+				PlayerController._obj.CancelFreeHit();
+			}
+			PlayerController._obj.UpdateScore(0,1);
 		}
 			
 		// Stumps are included here so the stumps also play the hit animation, although no runs are

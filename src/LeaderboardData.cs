@@ -227,13 +227,13 @@ public class LeaderboardData : MonoBehaviour {
 
 	void SetGridSize () {
 		int count=0;
-		if (GameManager._obj.WICKETS_SELECTED == 1) {
+		if (selectedWicket == 1) {
 			count = m_LeaderboardData_1.Count;
 		}
-		else if (GameManager._obj.WICKETS_SELECTED == 3) {
+		else if (selectedWicket == 3) {
 			count = m_LeaderboardData_3.Count;			
 		}
-		else if (GameManager._obj.WICKETS_SELECTED == 5) {
+		else if (selectedWicket == 5) {
 			count = m_LeaderboardData_5.Count;
 		}
 		for(int i=0;i<count;i++){

@@ -597,6 +597,8 @@ public class PlayerController : MonoBehaviour
             GameManager._obj._currentStats.s_totalRuns = GameManager._obj.GAME_SCORE;
             GameManager._obj._currentStats.s_ballFaced = GameManager._obj.BALLS_FACED;
             GameManager._obj._currentStats.s_highestindividualruns = Mathf.Max(GameManager._obj.s_highestIndividualScoreContainer.ToArray());
+            GameManager._obj._currentStats.s_ballsforhundred = Mathf.Min(GameManager._obj.s_lowestHundredBallContainer.ToArray());
+            GameManager._obj._currentStats.s_ballsforfifty = Mathf.Min(GameManager._obj.s_lowestFiftyBallContainer.ToArray());
             saveMeCount++;
             b_IsGameOver=true;
             CancelInvoke("ThrowBall");

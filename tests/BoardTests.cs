@@ -79,6 +79,16 @@ public class BoardTests : GameTest
 	}
 
 	[Fact]
+	public void TheOneWicketBoardOpenedFirstAfterAThreeWicketMatchShowsItsRows ()
+	{
+		Register ();
+		PlayToGameOver (3);
+		Do ("click SetWicketWiseLeaderboard1", "wait 0.2");
+		Assert.Contains ("Canvas/Leaderboard/ScrollView/Content/Strip(Clone)/Name: Alice", Show ());
+		Assert.DoesNotContain (printed, p => p.Contains ("Exception"));
+	}
+
+	[Fact]
 	public void GooglePlayGetsTheNewBestAndShowsBoardsAndAchievements ()
 	{
 		Register ();

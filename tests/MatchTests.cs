@@ -123,4 +123,28 @@ public class MatchTests : GameTest
 		for (int i = 0; i < 5; i++) Hit ("Six", 7);
 		Assert.Equal (2, Social.achievements.Count (a => a == "30RunsInAWicket"));
 	}
+
+	[Fact]
+	public void AFlatShotIntoTheHandIsCaught ()
+	{
+		Register ();
+		Play (1);
+		Hit ("Two", 0);
+		Assert.Contains ("Canvas/CATCHOUT_TXT: CAUGHT!", Show ());
+		Assert.Contains ("Canvas/WicketsLeft: Wickets Left : 0", Show ());
+		Assert.Equal (1, GameManager._obj._currentStats.s_catchout);
+	}
+
+	[Fact]
+	public void AFiftysBallsReachTheStats ()
+	{
+		Register ();
+		NextDraw (3, 6);
+		Do ("click Spin");
+		Play (1);
+		Miss ();
+		Assert.Equal (1, GameManager._obj._currentStats.s_totalfifties);
+		Assert.Equal (1, GameManager._obj._currentStats.s_ballsforfifty);
+		Assert.Equal (0, GameManager._obj._currentStats.s_ballsforhundred);
+	}
 }
