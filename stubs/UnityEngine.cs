@@ -285,7 +285,9 @@ namespace UnityEngine
 				Send (c.owner, c.method);
 			}
 			StepRoutines (false);
-			foreach (Action<float> t in ticks.ToList ()) t (Time.deltaTime);
+			foreach (Action<float> t in ticks.ToList ()) {
+				try { t (Time.deltaTime); } catch (Exception e) { Report (e); }
+			}
 			StepRoutines (true);
 			DestroyDue ();
 			keys.Clear ();
