@@ -1,5 +1,6 @@
 // The start: plays the engine's part. It runs the leaderboard server's stand-in on 127.0.0.1 unless
-// LEADERBOARD_URL names a server, keeps saved settings in CRICKET_DATA when it is set, loads
+// LEADERBOARD_URL names a server, keeps saved settings in CRICKET_DATA when it is set, seeds the
+// random draws with CRICKET_SEED when it is set (a session that can be played again), loads
 // IntroScene and takes the commands of the README from standard input.
 using System;
 using UnityEngine;
@@ -12,6 +13,8 @@ if (string.IsNullOrEmpty (url)) {
 }
 string data = Environment.GetEnvironmentVariable ("CRICKET_DATA");
 if (!string.IsNullOrEmpty (data)) Application.persistentDataPath = data;
+string seed = Environment.GetEnvironmentVariable ("CRICKET_SEED");
+if (!string.IsNullOrEmpty (seed)) UnityEngine.Random.InitState (int.Parse (seed));
 
 Host.Start (url);
 string line;
