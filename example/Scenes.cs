@@ -64,6 +64,12 @@ public static class Scenes
 		return Obj ("ButtonHandler", canvas).AddComponent<ButtonHandler> ();
 	}
 
+	/// <summary>Buttons each named after the ButtonHandler method it calls.</summary>
+	static void Menu (GameObject canvas, ButtonHandler bh, params string[] methods)
+	{
+		foreach (string method in methods) Btn (method, canvas, () => Engine.Send (bh, method));
+	}
+
 	static void Intro ()
 	{
 		// The objects kept across scenes come first, so their Awake runs before the others'.
@@ -88,11 +94,8 @@ public static class Scenes
 
 		GameObject canvas;
 		ButtonHandler bh = Canvas (out canvas, "Cricket");
-		foreach (string method in new[] { "PlayBtn", "SettingsBtnClicked", "ShowAvatarScreen", "OnDailySpin", "ShowGlobalLeaderboard", "ShowCareer",
-			"ShowIPLSchedule", "ShowIPLTeams", "ShowIPLPointsTable", "ShowIPLHistory" }) {
-			string m = method;
-			Btn (m, canvas, () => Engine.Send (bh, m));
-		}
+		Menu (canvas, bh, "PlayBtn", "SettingsBtnClicked", "ShowAvatarScreen", "OnDailySpin", "ShowGlobalLeaderboard", "ShowCareer",
+			"ShowIPLSchedule", "ShowIPLTeams", "ShowIPLPointsTable", "ShowIPLHistory");
 
 		GameObject nameBar = Obj ("NameBar", canvas);
 		GameObject enter = Obj ("EnterName", canvas, 10000f, 10000f);
@@ -357,10 +360,7 @@ public static class Scenes
 	{
 		GameObject canvas;
 		ButtonHandler bh = Canvas (out canvas, "Game Over");
-		foreach (string method in new[] { "Replay", "MainMenu", "ShowGameOver_LB", "ShowGlobalLeaderboard", "ShowCareer", "ShowLeaderboard", "ShowAchievements", "AllShare", "RateMyApp" }) {
-			string m = method;
-			Btn (m, canvas, () => Engine.Send (bh, m));
-		}
+		Menu (canvas, bh, "Replay", "MainMenu", "ShowGameOver_LB", "ShowGlobalLeaderboard", "ShowCareer", "ShowLeaderboard", "ShowAchievements", "AllShare", "RateMyApp");
 		GameObject team = Obj ("TeamLeaderboard", canvas, 0f, 2000f);
 		LeaderboardData lb = Leaderboard (canvas, bh);
 		lb.teamLeaderboard = team.transform;

@@ -401,6 +401,7 @@ namespace UnityEngine
 				b.velocity += new Vector2 (0f, -9.81f * b.gravityScale * dt);
 				b.transform.position += (Vector3)(b.velocity * dt);
 			}
+			touching.RemoveWhere (p => !p.Item1 || !p.Item2);
 			var colliders = objects.Where (o => o.activeInHierarchy).SelectMany (o => o.components.OfType<BoxCollider2D> ()).ToList ();
 			for (int i = 0; i < colliders.Count; i++)
 				for (int j = i + 1; j < colliders.Count; j++) {
