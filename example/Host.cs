@@ -45,6 +45,8 @@ public static class Host
 			Engine.Report (e);
 		}
 		Engine.Step (Frame);
+		// A scene the click loaded is shown after its first frame, when its Start has run.
+		if (!go) Engine.Step (Frame);
 	}
 
 	public static void Show ()

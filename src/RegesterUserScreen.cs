@@ -107,6 +107,7 @@ public class RegesterUserScreen : MonoBehaviour
 				_nameStr = _nameStr.Remove(GameManager._obj.maxNameLength, _nameStr.Length - GameManager._obj.maxNameLength);
 				_nameStr += "..";
 			}
+			WelcomeText.GetComponent<Text>().text = "Welcome " + _nameStr;
 			EditButn.SetActive(true);
 			WelcomeText.SetActive(true);
 		}

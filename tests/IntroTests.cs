@@ -34,6 +34,14 @@ public class IntroTests : GameTest
 	}
 
 	[Fact]
+	public void RegisteredPlayerIsWelcomedByNameWhenIntroSceneLoadsAgain ()
+	{
+		Register ("nora");
+		Do ("click PlayBtn", "click MainMenu");
+		Assert.Contains ("Canvas/NameBar/WelcomeText: Welcome Nora", Show ());
+	}
+
+	[Fact]
 	public void EditNameOpensAndClosesTheNamePanel ()
 	{
 		Register ();
