@@ -1,6 +1,6 @@
-// Stand-in for the game's leaderboard server: a plain in-memory HTTP server on the loopback address
-// that keeps what it is sent (players, best scores per level all-time and today, career stats) and
-// answers from it in the JSON shape the game reads.
+// Stand-in for the game's leaderboard server: a plain HTTP server on the loopback address that keeps
+// what it is sent (players, best scores per level all-time and today, career stats) in a JSON file
+// and answers from it in the JSON shape the game reads.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -10,6 +10,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Security.Cryptography;
 using System.Text;
+using System.Text.Json;
 using System.Text.Json.Nodes;
 
 public class LeaderboardServer : IDisposable
@@ -17,18 +18,33 @@ public class LeaderboardServer : IDisposable
 	class Player { public string name, key; public Dictionary<string, long> stats; }
 	class Best { public string dId; public int score, balls; }
 
+	/// <summary>All the server holds, as it is kept in its file.</summary>
+	class Store
+	{
+		public Dictionary<string, Player> players = new Dictionary<string, Player> ();
+		public Dictionary<string, string> devices = new Dictionary<string, string> ();
+		public Dictionary<string, Best> allTime = new Dictionary<string, Best> ();
+		public Dictionary<string, Best> daily = new Dictionary<string, Best> ();
+	}
+
+	static readonly JsonSerializerOptions fields = new JsonSerializerOptions { IncludeFields = true };
 	readonly HttpListener listener = new HttpListener ();
-	readonly Dictionary<string, Player> players = new Dictionary<string, Player> ();
-	readonly Dictionary<string, string> devices = new Dictionary<string, string> ();
-	readonly Dictionary<string, Best> allTime = new Dictionary<string, Best> ();
-	readonly Dictionary<string, Best> daily = new Dictionary<string, Best> ();
+	readonly string file;
+	readonly Store store;
+	Dictionary<string, Player> players { get { return store.players; } }
+	Dictionary<string, string> devices { get { return store.devices; } }
+	Dictionary<string, Best> allTime { get { return store.allTime; } }
+	Dictionary<string, Best> daily { get { return store.daily; } }
 	static readonly string[] statFields = { "totalMatch", "score", "ballsFaced", "totalOutCounter", "totalHundreds", "totalFifties", "totalThirties", "totalSixes", "totalFours", "catchOut", "bowledOut" };
 
 	/// <summary>The base address, such as http://127.0.0.1:5000/; the game's links add register, update_score, leaderboard, update_stats and stats.</summary>
 	public string Url { get; private set; }
 
-	public LeaderboardServer (int port = 0)
+	/// <summary>Keeps what it holds in file, read here and written after each change.</summary>
+	public LeaderboardServer (string file, int port = 0)
 	{
+		this.file = file;
+		store = File.Exists (file) ? JsonSerializer.Deserialize<Store> (File.ReadAllText (file), fields) : new Store ();
 		if (port == 0) {
 			TcpListener probe = new TcpListener (IPAddress.Loopback, 0);
 			probe.Start ();
@@ -42,6 +58,12 @@ public class LeaderboardServer : IDisposable
 	}
 
 	public void Dispose () { listener.Close (); }
+
+	void Save ()
+	{
+		Directory.CreateDirectory (Path.GetDirectoryName (Path.GetFullPath (file)));
+		File.WriteAllText (file, JsonSerializer.Serialize (store, fields));
+	}
 
 	void Serve (IAsyncResult ar)
 	{
@@ -92,6 +114,7 @@ public class LeaderboardServer : IDisposable
 				players [did] = new Player { key = Guid.NewGuid ().ToString ("N"), stats = new Dictionary<string, long> () };
 			}
 			players [did].name = Text (q, "pName");
+			Save ();
 			return Ok (new JsonObject { ["key"] = players [did].key, ["dId"] = did, ["name"] = players [did].name });
 		}
 		string dId = Text (q, "dId");
@@ -105,6 +128,7 @@ public class LeaderboardServer : IDisposable
 			Best old;
 			if (!board.TryGetValue (entry, out old) || score > old.score)
 				board [entry] = new Best { dId = dId, score = score, balls = Number (q, "ball") };
+			Save ();
 			return Ok (new JsonObject ());
 		}
 		if (path == "leaderboard") {
@@ -123,6 +147,7 @@ public class LeaderboardServer : IDisposable
 			if (Text (q, "hash") != Hash (Number (q, "score"), p.key)) return Fail ("Invalid_Hash");
 			foreach (string field in statFields) p.stats [field] = p.stats.GetValueOrDefault (field) + Number (q, field);
 			p.stats ["highestIndividualRuns"] = Math.Max (p.stats.GetValueOrDefault ("highestIndividualRuns"), Number (q, "highestIndividualRuns"));
+			Save ();
 			return Ok (new JsonObject ());
 		}
 		if (path == "stats") {

@@ -70,6 +70,19 @@ public class BoardTests : GameTest
 	}
 
 	[Fact]
+	public void BoardsAndCareerAreKeptForTheNextStart ()
+	{
+		Register ("ivy");
+		PlayToGameOver (1, "Six");
+		Start ();
+		Do ("click ShowGlobalLeaderboard", "wait 0.2");
+		Assert.Contains ("Canvas/Leaderboard/ScrollView/Content/Strip(Clone)/Name: Ivy", Show ());
+		Assert.Contains ("Canvas/Leaderboard/YourScore/YourRank/Score: 6", Show ());
+		Do ("click HideLeaderboard", "click ShowCareer", "wait 0.2");
+		Assert.Contains ("Canvas/Leaderboard/StatsRecord/Batting/Runs/Box/Value: 6", Show ());
+	}
+
+	[Fact]
 	public void ANewPlayersCareerIsADebut ()
 	{
 		Register ();

@@ -8,12 +8,12 @@ using Xunit;
 
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
 
-/// <summary>Each test starts the game as the start does, on a fresh save folder and its own leaderboard server.</summary>
+/// <summary>Each test starts the game as the start does, on a fresh save folder that also holds its leaderboard server's file.</summary>
 public abstract class GameTest : IDisposable
 {
 	protected readonly List<string> printed = new List<string> ();
-	readonly LeaderboardServer server = new LeaderboardServer ();
 	readonly string data = Path.Combine (Path.GetTempPath (), "cricket-" + Guid.NewGuid ().ToString ("N"));
+	LeaderboardServer server;
 	GameObject lastBall;
 
 	protected GameTest ()
@@ -27,6 +27,8 @@ public abstract class GameTest : IDisposable
 		Engine.Print = printed.Add;
 		Application.persistentDataPath = data;
 		Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+		server?.Dispose ();
+		server = new LeaderboardServer (Path.Combine (data, "leaderboard.json"));
 		Host.Start (server.Url);
 	}
 
