@@ -84,6 +84,7 @@ public static class Host
 		case "name": GameManager._obj.m_userName = arg; break;
 		case "tap": Engine.Press (KeyCode.Mouse0); Engine.Step (Frame); break;
 		case "back": Engine.Press (KeyCode.Escape); Engine.Step (Frame); break;
+		case "background": Engine.Broadcast ("OnApplicationPause", true); Engine.Step (Frame); Engine.Broadcast ("OnApplicationPause", false); break;
 		case "wait": Wait (float.Parse (arg, System.Globalization.CultureInfo.InvariantCulture)); break;
 		case "show": Show (); break;
 		case "offline": Application.internetReachability = NetworkReachability.NotReachable; break;

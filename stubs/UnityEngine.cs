@@ -275,9 +275,7 @@ namespace UnityEngine
 			foreach (MonoBehaviour m in Live ().ToList ()) {
 				if (!m.started && m.awoken && Running (m)) { m.started = true; Send (m, "Start"); }
 			}
-			foreach (MonoBehaviour m in Live ().ToList ()) {
-				if (m.started && Running (m)) Send (m, "Update");
-			}
+			Broadcast ("Update");
 			foreach (Call c in invokes.ToList ()) {
 				if (!invokes.Contains (c) || c.due > Time.time) continue;
 				if (!c.owner) { invokes.Remove (c); continue; }
@@ -292,6 +290,14 @@ namespace UnityEngine
 			DestroyDue ();
 			keys.Clear ();
 			if (pendingLevel != null) LoadLevel (pendingLevel);
+		}
+
+		/// <summary>Sends a message to every started, running script, as the engine sends Update or OnApplicationPause.</summary>
+		public static void Broadcast (string method, params object[] args)
+		{
+			foreach (MonoBehaviour m in Live ().ToList ()) {
+				if (m.started && Running (m)) Send (m, method, args);
+			}
 		}
 
 		static IEnumerable<MonoBehaviour> Live ()

@@ -93,6 +93,21 @@ public class MatchTests : GameTest
 	}
 
 	[Fact]
+	public void BackgroundPausesTheMatchButNotTheSaveMeScreen ()
+	{
+		Play (1);
+		Do ("wait 1", "background", "wait 0.5");
+		Assert.Contains ("Canvas/PauseScreen/Paused: Paused", Show ());
+		Do ("click ResumeGame");
+		Assert.Equal (1f, Time.timeScale);
+		Miss ();
+		Do ("wait 2.5", "background", "wait 0.5");
+		var shown = Show ();
+		Assert.Contains ("Canvas/SaveMeScreen/Panel/Title: Save Me", shown);
+		Assert.DoesNotContain ("Canvas/PauseScreen/Paused: Paused", shown);
+	}
+
+	[Fact]
 	public void SaveMeVideoGivesOneMoreWicketThenGameOver ()
 	{
 		Register ();
