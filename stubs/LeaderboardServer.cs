@@ -40,17 +40,15 @@ public class LeaderboardServer : IDisposable
 	/// <summary>The base address, such as http://127.0.0.1:5000/; the game's links add register, update_score, leaderboard, update_stats and stats.</summary>
 	public string Url { get; private set; }
 
-	/// <summary>Keeps what it holds in file, read here and written after each change.</summary>
-	public LeaderboardServer (string file, int port = 0)
+	/// <summary>Listens on a free loopback port; keeps what it holds in file, read here and written after each change.</summary>
+	public LeaderboardServer (string file)
 	{
 		this.file = file;
 		store = File.Exists (file) ? JsonSerializer.Deserialize<Store> (File.ReadAllText (file), fields) : new Store ();
-		if (port == 0) {
-			TcpListener probe = new TcpListener (IPAddress.Loopback, 0);
-			probe.Start ();
-			port = ((IPEndPoint)probe.LocalEndpoint).Port;
-			probe.Stop ();
-		}
+		TcpListener probe = new TcpListener (IPAddress.Loopback, 0);
+		probe.Start ();
+		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+		probe.Stop ();
 		Url = "http://127.0.0.1:" + port + "/";
 		listener.Prefixes.Add (Url);
 		listener.Start ();
