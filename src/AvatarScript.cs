@@ -40,11 +40,12 @@ public class AvatarScript : MonoBehaviour {
 	{
 		ResetAllFrame();
 		_avatarContainer.transform.GetChild(PlayerPrefs.GetInt("P_SELECTED_AVATAR")).GetComponent<Image>().color = Color.red;
+		tempStr = _avatarContainer.transform.GetChild(PlayerPrefs.GetInt("P_SELECTED_AVATAR")).name;
 	}
 	public void SetAvatar()
 	{
 		// The first six characters of the clicked button's name are dropped and the rest is parsed
-		// as the avatar index. tempStr is only set by AvatarClicked, so a click must come first.
+		// as the avatar index. tempStr is the clicked avatar, else the one highlighted as selected.
 		PlayerPrefs.SetInt("P_SELECTED_AVATAR",int.Parse(tempStr.Substring(6)));
 		ButtonHandler._obj.HideAvatarScreen ();
 		HighlightSelectedAvatar();

@@ -148,7 +148,8 @@ public class BallhitController : MonoBehaviour {
 	{
 		_collider.GetComponent<Animator>().SetBool("hit",false);
 		_collider.GetComponent<Animator>().SetBool("normal",true);
-		_flipObject.transform.GetChild(0).DOScaleX (0.9f, _flipTime).OnComplete (() => CountDownCompleted());
+		if(_flipObject)
+			_flipObject.transform.GetChild(0).DOScaleX (0.9f, _flipTime).OnComplete (() => CountDownCompleted());
 	}	
 	
 	private void FlipObjectTwice(GameObject _obj,float _XScale)

@@ -210,7 +210,7 @@ public class LeaderboardData : MonoBehaviour {
 			PlayerPrefs.SetString("LAST_DATE",curDateTime.ToString());
 		}
 		lastDateTime = DateTime.Parse(lastCacheDate_Daily);
-		if (lastDateTime.DayOfYear < curDateTime.DayOfYear) {
+		if (lastDateTime.Date < curDateTime.Date) {
 			b_dateChanged = true;
 		}
 
@@ -228,13 +228,13 @@ public class LeaderboardData : MonoBehaviour {
 	void SetGridSize () {
 		int count=0;
 		if (selectedWicket == 1) {
-			count = m_LeaderboardData_1.Count;
+			count = lb_type == 1 ? m_LeaderboardData_1.Count : m_LeaderboardData_Daily_1.Count;
 		}
 		else if (selectedWicket == 3) {
-			count = m_LeaderboardData_3.Count;			
+			count = lb_type == 1 ? m_LeaderboardData_3.Count : m_LeaderboardData_Daily_3.Count;			
 		}
 		else if (selectedWicket == 5) {
-			count = m_LeaderboardData_5.Count;
+			count = lb_type == 1 ? m_LeaderboardData_5.Count : m_LeaderboardData_Daily_5.Count;
 		}
 		for(int i=0;i<count;i++){
 			if(LeaderboardStripArray.Count<count){
@@ -264,7 +264,7 @@ public class LeaderboardData : MonoBehaviour {
 
 		if (num == 1) {
 			SwapImage((buttonsParent.GetChild(5)).GetComponentsInChildren<Image>(), 1);
-			if (m_LeaderboardData_1.Count > 0) {
+			if (m_LeaderboardData_1.Count > 0 || lb_type == 2) {
 				if (lb_type == 0) {
 					SetLeaderboardData(m_LeaderboardData_Daily_1, 1);
 				}
@@ -281,7 +281,7 @@ public class LeaderboardData : MonoBehaviour {
 		}
 		else if (num == 3) {
 			SwapImage((buttonsParent.GetChild(6)).GetComponentsInChildren<Image>(), 3);
-			if (m_LeaderboardData_3.Count > 0) {
+			if (m_LeaderboardData_3.Count > 0 || lb_type == 2) {
 				if (lb_type == 0) {
 					SetLeaderboardData(m_LeaderboardData_Daily_3, 3);
 				}
@@ -298,7 +298,7 @@ public class LeaderboardData : MonoBehaviour {
 		}
 		else if (num == 5) {
 			SwapImage((buttonsParent.GetChild(7)).GetComponentsInChildren<Image>(), 5);
-			if (m_LeaderboardData_5.Count > 0) {
+			if (m_LeaderboardData_5.Count > 0 || lb_type == 2) {
 				if (lb_type == 0) {
 					SetLeaderboardData(m_LeaderboardData_Daily_5, 5);
 				}
@@ -849,8 +849,8 @@ public class LeaderboardData : MonoBehaviour {
 		_StatsRecord.transform.GetChild(2).GetChild(3).GetChild(0).GetChild(0).GetComponent<Text> ().text = GameManager._obj._personalStats.s_ballFaced.ToString();
 		_StatsRecord.transform.GetChild(2).GetChild(4).GetChild(0).GetChild(0).GetComponent<Text> ().text = GameManager._obj._personalStats.s_totaloutcounter.ToString();
 		_StatsRecord.transform.GetChild(2).GetChild(5).GetChild(0).GetChild(0).GetComponent<Text> ().text = GameManager._obj._personalStats.s_highestindividualruns.ToString();
-		_StatsRecord.transform.GetChild(2).GetChild(6).GetChild(0).GetChild(0).GetComponent<Text> ().text = Math.Round(decimal.Parse(GameManager._obj._personalStats.s_strikerate), 2).ToString();
-		_StatsRecord.transform.GetChild(2).GetChild(7).GetChild(0).GetChild(0).GetComponent<Text> ().text = Math.Round(decimal.Parse(GameManager._obj._personalStats.s_average), 2).ToString();
+		_StatsRecord.transform.GetChild(2).GetChild(6).GetChild(0).GetChild(0).GetComponent<Text> ().text = Math.Round(decimal.Parse(GameManager._obj._personalStats.s_strikerate, System.Globalization.CultureInfo.InvariantCulture), 2).ToString();
+		_StatsRecord.transform.GetChild(2).GetChild(7).GetChild(0).GetChild(0).GetComponent<Text> ().text = Math.Round(decimal.Parse(GameManager._obj._personalStats.s_average, System.Globalization.CultureInfo.InvariantCulture), 2).ToString();
 
 		_StatsRecord.transform.GetChild(3).GetChild(1).GetChild(0).GetChild(0).GetComponent<Text> ().text = GameManager._obj._personalStats.s_totalhundreds.ToString();
 		_StatsRecord.transform.GetChild(3).GetChild(2).GetChild(0).GetChild(0).GetComponent<Text> ().text = GameManager._obj._personalStats.s_totalfifties.ToString();

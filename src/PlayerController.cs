@@ -203,7 +203,9 @@ public class PlayerController : MonoBehaviour
 		}
 		else
 		{
-			if (GAME_SCORE <= PlayerPrefs.GetInt("wickets_" + GameManager._obj.WICKETS_SELECTED.ToString()))
+			// Bonus runs over the best score have already opened the high-score pop-up, whose
+			// hiding starts the throws.
+			if (!b_isPopUp)
 			{
 				InvokeRepeating("ThrowBall", 2f, 3.5f);
 			}
@@ -887,7 +889,7 @@ public class PlayerController : MonoBehaviour
 
         DisableAllDigits();
 
-        // At most six digits are shown. A score of 999999 or more matches no block and leaves the
+        // At most six digits are shown. A score of 1000000 or more matches no block and leaves the
         // board empty.
         if(GAME_SCORE<10)
          ScoreBoard.transform.GetChild(0).transform.GetChild(GAME_SCORE).gameObject.SetActive(true);
@@ -901,7 +903,7 @@ public class PlayerController : MonoBehaviour
 
         }
 
-        if(GAME_SCORE>=99 && GAME_SCORE<999)
+        if(GAME_SCORE>=100 && GAME_SCORE<1000)
         {
             ScoreBoard.transform.GetChild(2).gameObject.SetActive(true);
             ScoreBoard.transform.GetChild(0).transform.GetChild(int.Parse(FirstDigit)).gameObject.SetActive(true);
@@ -910,7 +912,7 @@ public class PlayerController : MonoBehaviour
             ScoreBoard.transform.position=new Vector3(-4.457f,ScoreBoard.transform.position.y,ScoreBoard.transform.position.z);        
         }
 
-        if(GAME_SCORE>=999 && GAME_SCORE<9999)
+        if(GAME_SCORE>=1000 && GAME_SCORE<10000)
         {
             ScoreBoard.transform.GetChild(3).gameObject.SetActive(true);
             ScoreBoard.transform.GetChild(0).transform.GetChild(int.Parse(FirstDigit)).gameObject.SetActive(true);
@@ -920,7 +922,7 @@ public class PlayerController : MonoBehaviour
             ScoreBoard.transform.position=new Vector3(-4.699f,ScoreBoard.transform.position.y,ScoreBoard.transform.position.z);       
         }
 
-        if(GAME_SCORE>=9999 && GAME_SCORE<99999)
+        if(GAME_SCORE>=10000 && GAME_SCORE<100000)
         {
             ScoreBoard.transform.GetChild(4).gameObject.SetActive(true);
             ScoreBoard.transform.GetChild(0).transform.GetChild(int.Parse(FirstDigit)).gameObject.SetActive(true);
@@ -931,7 +933,7 @@ public class PlayerController : MonoBehaviour
             ScoreBoard.transform.position=new Vector3(-4.95f,ScoreBoard.transform.position.y,ScoreBoard.transform.position.z);    
         }
 
-        if(GAME_SCORE>=99999 && GAME_SCORE<999999)
+        if(GAME_SCORE>=100000 && GAME_SCORE<1000000)
         {
             ScoreBoard.transform.GetChild(5).gameObject.SetActive(true);
             ScoreBoard.transform.GetChild(0).transform.GetChild(int.Parse(FirstDigit)).gameObject.SetActive(true);
@@ -1077,6 +1079,7 @@ public class PlayerController : MonoBehaviour
 
     public void ResumeGame()
     {
+        StopCoroutine("PauseAll");
         b_isResuming=true;
         GameManager._obj.b_isGamePaused=false;
         Time.timeScale=1;

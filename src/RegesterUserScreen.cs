@@ -81,16 +81,16 @@ public class RegesterUserScreen : MonoBehaviour
 				GameManager._obj.m_isBadWordsFetched = true;
 				for(int i = 0; i < jd["Badwords"].Count; i++)
 				{
-					// Duplicates are skipped, but a bad word is only added if missing, so its
-					// pairing with addNaughtyWords by index holds only while both lists grow
-					// together.
+					// A bad word already listed is skipped with its replacement, so both lists grow
+					// together and keep their pairing by index.
 					if(BadWords.IndexOf(jd["Badwords"][i]) == -1)
+					{
 						BadWords.Add(jd["Badwords"][i]);
 
-					// Entries are read by the same index as "Badwords", so the remote list is
-					// expected to pair each bad word with its replacement at the same position.
-					if(addNaughtyWords.IndexOf(jd["Naughtywords"][i]) == -1)
+						// Entries are read by the same index as "Badwords", so the remote list is
+						// expected to pair each bad word with its replacement at the same position.
 						addNaughtyWords.Add(jd["Naughtywords"][i]);
+					}
 				}
 			}
 		}
@@ -171,7 +171,7 @@ public class RegesterUserScreen : MonoBehaviour
 					if(inputStr[j] == ' ' || inputStr[j] == '\t')
 					{
 						spaceCount++;
-						inputStr.Remove(j);
+						inputStr = inputStr.Remove(j--, 1);
 					}
 					else
 						break;
@@ -190,7 +190,7 @@ public class RegesterUserScreen : MonoBehaviour
 			if(inputStr[j] == ' ' || inputStr[j] == '\t')
 			{
 				nSpaceCount++;
-				inputStr.Remove(j);
+				inputStr = inputStr.Remove(j--, 1);
 			}
 			else
 				break;
@@ -291,7 +291,7 @@ public class RegesterUserScreen : MonoBehaviour
 
 	IEnumerator SubmitScore(int level)
 	{
-		string m_hash_key = GetHashKey(GameManager._obj.GAME_SCORE_NEW, PlayerPrefs.GetString("m_key"));
+		string m_hash_key = GetHashKey(0, PlayerPrefs.GetString("m_key"));
 		string m_did = PlayerPrefs.GetString("m_did");
 		string m_name = PlayerPrefs.GetString("m_pname");
 		string m_score = "0";

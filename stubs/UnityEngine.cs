@@ -173,6 +173,7 @@ namespace UnityEngine
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
 		internal float until;
+		internal string method;
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -193,7 +194,15 @@ namespace UnityEngine
 
 		public Coroutine StartCoroutine (string method)
 		{
-			return StartCoroutine ((IEnumerator)Engine.Send (this, method));
+			Coroutine c = StartCoroutine ((IEnumerator)Engine.Send (this, method));
+			c.method = method;
+			return c;
+		}
+
+		/// <summary>Stops the coroutines this behaviour started by that method's name.</summary>
+		public void StopCoroutine (string method)
+		{
+			Engine.routines.RemoveAll (c => c.owner == this && c.method == method);
 		}
 
 		public Coroutine StartCoroutine (IEnumerator routine)

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Net.Http;
 using System.Security.Cryptography;
@@ -70,6 +71,17 @@ public class BoardTests : GameTest
 	}
 
 	[Fact]
+	public void CareerFiguresReadTheServersDecimalPointOnACommaLocale ()
+	{
+		CultureInfo.CurrentCulture = new CultureInfo ("de-DE");
+		Register ();
+		PlayToGameOver (5, "Six");
+		Do ("click ShowCareer", "wait 0.2");
+		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+		Assert.Contains ("Canvas/Leaderboard/StatsRecord/Batting/Average/Box/Value: 1,2", Show ());
+	}
+
+	[Fact]
 	public void BoardsAndCareerAreKeptForTheNextStart ()
 	{
 		Register ("ivy");
@@ -89,6 +101,9 @@ public class BoardTests : GameTest
 		Do ("click ShowCareer", "wait 0.2");
 		Assert.Contains ("Canvas/Leaderboard/StatsRecord/Player/Rank: Global Rank : Debut", Show ());
 		Assert.Contains ("Canvas/Leaderboard/StatsRecord/Batting/Matches/Box/Value: 0", Show ());
+		LeaderboardData._obj.SetTypeWiseLeaderBoard (2);
+		Do ("wait 0.2");
+		Assert.Contains ("Canvas/Leaderboard/StatsRecord/Player/Rank: Global Rank : Debut", Show ());
 	}
 
 	[Fact]
@@ -99,6 +114,14 @@ public class BoardTests : GameTest
 		Do ("click SetWicketWiseLeaderboard1", "wait 0.2");
 		Assert.Contains ("Canvas/Leaderboard/ScrollView/Content/Strip(Clone)/Name: Alice", Show ());
 		Assert.DoesNotContain (printed, p => p.Contains ("Exception"));
+	}
+
+	[Fact]
+	public void APlayerOnlyOnTodaysBoardGetsItsStrip ()
+	{
+		PlayToGameOver (1, "Six");
+		Do ("click MainMenu", "wait 0.2", "click ShowGlobalLeaderboard", "wait 0.2");
+		Assert.Contains ("Canvas/Leaderboard/ScrollView/Content/Strip(Clone)/Rank: 1", Show ());
 	}
 
 	[Fact]

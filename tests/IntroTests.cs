@@ -34,6 +34,17 @@ public class IntroTests : GameTest
 	}
 
 	[Fact]
+	public void NameEntryAfterAMatchStillPutsThePlayerOnTheAllTimeBoard ()
+	{
+		Play (1);
+		Hit ("Six", 7);
+		Do ("click PauseGame", "click MainMenu");
+		Register ();
+		Do ("click SetTypeWiseLeaderBoard1", "wait 0.2");
+		Assert.Contains ("Canvas/Leaderboard/YourScore/YourRank/Rank: 1", Show ());
+	}
+
+	[Fact]
 	public void RegisteredPlayerIsWelcomedByNameWhenIntroSceneLoadsAgain ()
 	{
 		Register ("nora");
@@ -57,7 +68,9 @@ public class IntroTests : GameTest
 	public void AvatarIsChosenKeptAndShown ()
 	{
 		Register ();
-		Do ("click HideAvatarScreen", "wait 0.3", "click ShowAvatarScreen", "wait 0.3");
+		Do ("click AvatarSelected", "wait 0.3");
+		Assert.Equal (-3200f, Find ("SelectAvatarScreen").GetComponent<RectTransform> ().anchoredPosition.x);
+		Do ("click ShowAvatarScreen", "wait 0.3");
 		Assert.Equal (0f, Find ("SelectAvatarScreen").GetComponent<RectTransform> ().anchoredPosition.x);
 		Do ("click Avatar3", "click AvatarSelected", "wait 0.3");
 		Assert.Equal (3, PlayerPrefs.GetInt ("P_SELECTED_AVATAR"));

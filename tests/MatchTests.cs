@@ -41,6 +41,21 @@ public class MatchTests : GameTest
 	}
 
 	[Fact]
+	public void TheScoreBoardFlashesNinetyNine ()
+	{
+		Register ();
+		NextDraw (3, 6);
+		Do ("click Spin");
+		Play (1);
+		for (int i = 0; i < 7; i++) Hit ("Six", 7);
+		Hit ("Six", 0);
+		Hit ("Three", 1);
+		var shown = Show ();
+		Assert.Contains ("Canvas/Score: MI : 99", shown);
+		Assert.Contains ("Canvas/ScoreBoard/Digit1/9: 9", shown);
+	}
+
+	[Fact]
 	public void SixSixesGiveAFreeHitOnWhichAWicketDoesNotCount ()
 	{
 		Register ();
@@ -76,6 +91,18 @@ public class MatchTests : GameTest
 	}
 
 	[Fact]
+	public void BonusRunsOverTheBestDoNotDoubleTheBalls ()
+	{
+		Register ();
+		NextDraw (1, 6);
+		Do ("click Spin");
+		Play (3);
+		NextBall ();
+		Do ("wait 3");
+		Assert.Contains ("Canvas/Balls: Balls : 1", Show ());
+	}
+
+	[Fact]
 	public void PauseStopsTimeAndResumeResetAndMainMenuGoOn ()
 	{
 		Play (1);
@@ -85,6 +112,8 @@ public class MatchTests : GameTest
 		Do ("click ResumeGame");
 		Assert.Equal (1f, Time.timeScale);
 		Assert.DoesNotContain ("Canvas/PauseScreen/Paused: Paused", Show ());
+		Do ("click PauseGame", "click ResumeGame", "wait 0.5");
+		Assert.Equal (1f, Time.timeScale);
 		Do ("click PauseGame", "wait 0.5", "click ResetGame", "wait 0.1");
 		Assert.Equal (2, printed.Count (p => p == "scene: MI"));
 		Assert.Equal (1f, Time.timeScale);
