@@ -51,12 +51,12 @@ public class IPLHistory : MonoBehaviour {
 			{
 				for (int i =0; i< jd["winners"].Count; i++)
 				{
-					season = (string)jd["winners"][i]["season"];
-					winner = (string)jd["winners"][i]["winner"];
-					runerup = (string)jd["winners"][i]["runnerup"];
+					season = jd["winners"][i]["season"];
+					winner = jd["winners"][i]["winner"];
+					runerup = jd["winners"][i]["runnerup"];
 					// date is read from the "season" key, so the third column shows the season.
-					date = (string)jd["winners"][i]["season"];
-					result = (string)jd["winners"][i]["result"];
+					date = jd["winners"][i]["season"];
+					result = jd["winners"][i]["result"];
 					
 					ThirdParties.i.iplHistoryData.Add(new ThirdParties.IPLHistoryData{
 						
@@ -81,11 +81,11 @@ public class IPLHistory : MonoBehaviour {
 			{
 				for (int i =0; i< jd["winners"].Count; i++)
 				{
-					season = (string)jd["winners"][i]["season"];
-					winner = (string)jd["winners"][i]["winner"];
-					runerup = (string)jd["winners"][i]["runnerup"];
-					date = (string)jd["winners"][i]["season"];
-					result = (string)jd["winners"][i]["result"];
+					season = jd["winners"][i]["season"];
+					winner = jd["winners"][i]["winner"];
+					runerup = jd["winners"][i]["runnerup"];
+					date = jd["winners"][i]["season"];
+					result = jd["winners"][i]["result"];
 					
 					ThirdParties.i.iplHistoryData.Add(new ThirdParties.IPLHistoryData{
 						

@@ -245,7 +245,7 @@ public class LeaderboardData : MonoBehaviour {
 			}
 		}
 
-		RectTransform rectTransform = (RectTransform)transform.GetComponent<RectTransform>();
+		RectTransform rectTransform = transform.GetComponent<RectTransform>();
 		if(count > 10){
 			int stripCount = count - 10;
 			rectTransform.sizeDelta = new Vector2(0, 33 * stripCount);
@@ -842,23 +842,23 @@ public class LeaderboardData : MonoBehaviour {
 		}
 		
 		_StatsRecord.transform.GetChild(1).transform.GetChild(1).GetComponent<Text> ().text = "Name : " + m_Name;
-		_StatsRecord.transform.GetChild(1).transform.GetChild(2).GetComponent<Text> ().text = "Global Rank : " + GameManager._obj._personalStats.s_rank.ToString();
+		_StatsRecord.transform.GetChild(1).transform.GetChild(2).GetComponent<Text> ().text = "Global Rank : " + GameManager._obj._personalStats.s_rank;
 
-		_StatsRecord.transform.GetChild(2).GetChild(1).GetChild(0).GetChild(0).GetComponent<Text> ().text = GameManager._obj._personalStats.s_totalmatches.ToString();
-		_StatsRecord.transform.GetChild(2).GetChild(2).GetChild(0).GetChild(0).GetComponent<Text> ().text = GameManager._obj._personalStats.s_totalRuns.ToString();
-		_StatsRecord.transform.GetChild(2).GetChild(3).GetChild(0).GetChild(0).GetComponent<Text> ().text = GameManager._obj._personalStats.s_ballFaced.ToString();
-		_StatsRecord.transform.GetChild(2).GetChild(4).GetChild(0).GetChild(0).GetComponent<Text> ().text = GameManager._obj._personalStats.s_totaloutcounter.ToString();
-		_StatsRecord.transform.GetChild(2).GetChild(5).GetChild(0).GetChild(0).GetComponent<Text> ().text = GameManager._obj._personalStats.s_highestindividualruns.ToString();
+		_StatsRecord.transform.GetChild(2).GetChild(1).GetChild(0).GetChild(0).GetComponent<Text> ().text = GameManager._obj._personalStats.s_totalmatches;
+		_StatsRecord.transform.GetChild(2).GetChild(2).GetChild(0).GetChild(0).GetComponent<Text> ().text = GameManager._obj._personalStats.s_totalRuns;
+		_StatsRecord.transform.GetChild(2).GetChild(3).GetChild(0).GetChild(0).GetComponent<Text> ().text = GameManager._obj._personalStats.s_ballFaced;
+		_StatsRecord.transform.GetChild(2).GetChild(4).GetChild(0).GetChild(0).GetComponent<Text> ().text = GameManager._obj._personalStats.s_totaloutcounter;
+		_StatsRecord.transform.GetChild(2).GetChild(5).GetChild(0).GetChild(0).GetComponent<Text> ().text = GameManager._obj._personalStats.s_highestindividualruns;
 		_StatsRecord.transform.GetChild(2).GetChild(6).GetChild(0).GetChild(0).GetComponent<Text> ().text = Math.Round(decimal.Parse(GameManager._obj._personalStats.s_strikerate, System.Globalization.CultureInfo.InvariantCulture), 2).ToString();
 		_StatsRecord.transform.GetChild(2).GetChild(7).GetChild(0).GetChild(0).GetComponent<Text> ().text = Math.Round(decimal.Parse(GameManager._obj._personalStats.s_average, System.Globalization.CultureInfo.InvariantCulture), 2).ToString();
 
-		_StatsRecord.transform.GetChild(3).GetChild(1).GetChild(0).GetChild(0).GetComponent<Text> ().text = GameManager._obj._personalStats.s_totalhundreds.ToString();
-		_StatsRecord.transform.GetChild(3).GetChild(2).GetChild(0).GetChild(0).GetComponent<Text> ().text = GameManager._obj._personalStats.s_totalfifties.ToString();
-		_StatsRecord.transform.GetChild(3).GetChild(3).GetChild(0).GetChild(0).GetComponent<Text> ().text = GameManager._obj._personalStats.s_totalthirties.ToString();
-		_StatsRecord.transform.GetChild(3).GetChild(4).GetChild(0).GetChild(0).GetComponent<Text> ().text = GameManager._obj._personalStats.s_totalsixes.ToString();
-		_StatsRecord.transform.GetChild(3).GetChild(5).GetChild(0).GetChild(0).GetComponent<Text> ().text = GameManager._obj._personalStats.s_totalfours.ToString();
-		_StatsRecord.transform.GetChild(3).GetChild(6).GetChild(0).GetChild(0).GetComponent<Text> ().text = GameManager._obj._personalStats.s_catchout.ToString();
-		_StatsRecord.transform.GetChild(3).GetChild(7).GetChild(0).GetChild(0).GetComponent<Text> ().text = GameManager._obj._personalStats.s_bowledout.ToString();
+		_StatsRecord.transform.GetChild(3).GetChild(1).GetChild(0).GetChild(0).GetComponent<Text> ().text = GameManager._obj._personalStats.s_totalhundreds;
+		_StatsRecord.transform.GetChild(3).GetChild(2).GetChild(0).GetChild(0).GetComponent<Text> ().text = GameManager._obj._personalStats.s_totalfifties;
+		_StatsRecord.transform.GetChild(3).GetChild(3).GetChild(0).GetChild(0).GetComponent<Text> ().text = GameManager._obj._personalStats.s_totalthirties;
+		_StatsRecord.transform.GetChild(3).GetChild(4).GetChild(0).GetChild(0).GetComponent<Text> ().text = GameManager._obj._personalStats.s_totalsixes;
+		_StatsRecord.transform.GetChild(3).GetChild(5).GetChild(0).GetChild(0).GetComponent<Text> ().text = GameManager._obj._personalStats.s_totalfours;
+		_StatsRecord.transform.GetChild(3).GetChild(6).GetChild(0).GetChild(0).GetComponent<Text> ().text = GameManager._obj._personalStats.s_catchout;
+		_StatsRecord.transform.GetChild(3).GetChild(7).GetChild(0).GetChild(0).GetComponent<Text> ().text = GameManager._obj._personalStats.s_bowledout;
 		
 		m_leaderboard.GetComponent<RectTransform>().anchoredPosition = new Vector2(0, -20);
 		AvatarScript._obj.DisplayAvatar();

@@ -84,7 +84,7 @@ public class PlayerController : MonoBehaviour
         GameManager._obj.BALLS_FACED=0;
         // The world-space top-right corner of the screen. The run containers below are placed at
         // its x, and the arrow sits 2.5 units left of them.
-        GameManager._obj.SCREEN_SIZE=(Vector2)_cam.ScreenToWorldPoint(new Vector2(Screen.width,Screen.height));
+        GameManager._obj.SCREEN_SIZE=_cam.ScreenToWorldPoint(new Vector2(Screen.width,Screen.height));
         GameManager._obj.gamePlayCount++;
 
         // Caps the play count at the interstitial frequency, so it never grows past that value.
@@ -611,7 +611,7 @@ public class PlayerController : MonoBehaviour
         else if (GameManager._obj.SELECTED_TEAM == "RR")
             scoreText.GetComponent <Text>().text = "RPS : " + GAME_SCORE.ToString ();
         else
-            scoreText.GetComponent <Text>().text = GameManager._obj.SELECTED_TEAM.ToString() + " : " + GAME_SCORE.ToString ();
+            scoreText.GetComponent <Text>().text = GameManager._obj.SELECTED_TEAM + " : " + GAME_SCORE.ToString ();
         // The best score is stored per wicket setting under "wickets_" plus the count. It is
         // rewritten and reported on every call while the game score exceeds it, but the popup
         // shows only once per game.
