@@ -42,8 +42,6 @@ public class BallController : MonoBehaviour {
 	
 	private void SetBallVariable()
 	{
-		float a = 11.0f;
-		float b = -0.5f;
 		xSpeed = -0.231f;
 
 		// Only ball numbers 1 to 5 assign ySpeed and bounce. Any other number keeps the values set
@@ -75,7 +73,7 @@ public class BallController : MonoBehaviour {
 		}
 		
 		// Every ball spawns at (11, -0.5) and moves left by 0.231 per frame.
-		transform.position = new Vector3(a,b,0);
+		transform.position = new Vector3(11.0f,-0.5f,0);
 	}
 		
 	private void UpdatePosition ()

@@ -203,8 +203,7 @@ public class LeaderboardData : MonoBehaviour {
 		}
 
 		curDateTime = DateTime.Now; 
-		string lastCacheDate_Daily;
-		lastCacheDate_Daily = PlayerPrefs.GetString("LAST_DATE");
+		string lastCacheDate_Daily = PlayerPrefs.GetString("LAST_DATE");
 		if (lastCacheDate_Daily == string.Empty) {
 			lastCacheDate_Daily = curDateTime.ToString();
 			PlayerPrefs.SetString("LAST_DATE",curDateTime.ToString());
@@ -385,9 +384,7 @@ public class LeaderboardData : MonoBehaviour {
 		youRank.transform.GetChild(0).gameObject.GetComponent<Text>().text = m_myRank;
 		youRank.transform.GetChild(1).gameObject.GetComponent<Text>().text = "You";
 		
-		string tmp_score_rank = "0";
-		tmp_score_rank = m_myScore.ToString();
-		youRank.transform.GetChild(2).gameObject.GetComponent<Text>().text = tmp_score_rank;
+		youRank.transform.GetChild(2).gameObject.GetComponent<Text>().text = m_myScore;
 		youRank.transform.GetChild(3).gameObject.GetComponent<Text>().text = m_myBalls;
 		
 		
@@ -399,8 +396,7 @@ public class LeaderboardData : MonoBehaviour {
 
 	string FirstCharToUpper(string input)
 	{
-		string strOut = System.Globalization.CultureInfo.CurrentCulture.TextInfo.ToTitleCase(input);
-		return strOut;
+		return System.Globalization.CultureInfo.CurrentCulture.TextInfo.ToTitleCase(input);
 	}
 
 	public void m_RegisterGamer() {
@@ -451,13 +447,12 @@ public class LeaderboardData : MonoBehaviour {
 		string m_did = PlayerPrefs.GetString("m_did");
 		string m_name = PlayerPrefs.GetString("m_pname");
 		string m_score = score.ToString();
-		string m_balls = balls;
 		
 		JSONObject jsonString = new JSONObject();
 		jsonString.AddField("dId", m_did);
 		jsonString.AddField("pName", m_name);
 		jsonString.AddField("score", m_score);
-		jsonString.AddField("ball", m_balls);
+		jsonString.AddField("ball", balls);
 		jsonString.AddField("hash", m_hash_key);
 		jsonString.AddField("daily", "1");
 		jsonString.AddField("level", level);
@@ -897,11 +892,9 @@ public class LeaderboardData : MonoBehaviour {
 	}
 
 	string GetHashKey(float score, string key) {
-		string s = score.ToString() + key;
 		ASCIIEncoding encoding = new ASCIIEncoding();
 		SHA1Managed sha = new SHA1Managed();
-		byte[] hash = sha.ComputeHash(encoding.GetBytes(s));
-		var msg = BitConverter.ToString(hash).Replace("-", string.Empty).ToLowerInvariant();
-		return msg;
+		byte[] hash = sha.ComputeHash(encoding.GetBytes(score.ToString() + key));
+		return BitConverter.ToString(hash).Replace("-", string.Empty).ToLowerInvariant();
 	}
 }

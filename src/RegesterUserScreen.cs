@@ -73,8 +73,7 @@ public class RegesterUserScreen : MonoBehaviour
 		}
 		else if(_www != null)
 		{
-			string _dataString = _www.text;
-			var jd = JSON.Parse(_dataString);
+			var jd = JSON.Parse(_www.text);
 
 			if(jd["Badwords"].Count > 0)
 			{
@@ -142,8 +141,7 @@ public class RegesterUserScreen : MonoBehaviour
 
 	string FirstCharToUpper(string input)
 	{
-		string name = CultureInfo.CurrentCulture.TextInfo.ToTitleCase(input);
-		return name;
+		return CultureInfo.CurrentCulture.TextInfo.ToTitleCase(input);
 	}
 
 	public void ContinueGame()
@@ -252,9 +250,7 @@ public class RegesterUserScreen : MonoBehaviour
 		SHA1Managed encryptor = new SHA1Managed();
 		byte[] encodedValue = encoding.GetBytes(actualString);
 		byte[] hashedValue = encryptor.ComputeHash(encodedValue);
-		string hashedValueString = BitConverter.ToString(hashedValue).Replace("-", string.Empty).ToLowerInvariant();
-
-		return hashedValueString;
+		return BitConverter.ToString(hashedValue).Replace("-", string.Empty).ToLowerInvariant();
 	}
 
 	IEnumerator SubmitScoreDaily(string level, int score, string balls)
@@ -264,13 +260,12 @@ public class RegesterUserScreen : MonoBehaviour
 		string m_did = PlayerPrefs.GetString("m_did");
 		string m_name = PlayerPrefs.GetString("m_pname");
 		string m_score = score.ToString();
-		string m_balls = balls;
 		
 		var jsonString = new JSONObject();
 		jsonString.AddField("dId",m_did);
 		jsonString.AddField("pName",m_name);
 		jsonString.AddField("score",m_score);
-		jsonString.AddField("ball",m_balls);
+		jsonString.AddField("ball",balls);
 		jsonString.AddField("hash",m_hash_key);
 		jsonString.AddField("daily","1");
 		jsonString.AddField("level",level);
