@@ -115,21 +115,21 @@ public class LeaderboardData : MonoBehaviour {
 		LeaderboardStripArray = new List<GameObject>();
 	}
 
-	void SwapImage(Image[] btnImage, int num) {
-		Image btn1 = (buttonsParent.GetChild(5)).GetComponent<Image>();
-		Image btn2 = (buttonsParent.GetChild(6)).GetComponent<Image>();
-		Image btn3 = (buttonsParent.GetChild(7)).GetComponent<Image>();
-		Image btn4 = (buttonsParent.GetChild(8)).GetComponent<Image>();
-		Image btn5 = (buttonsParent.GetChild(9)).GetComponent<Image>();
-		Image btn6 = (buttonsParent.GetChild(10)).GetComponent<Image>();
+	void SwapImage(Image[] btnImage, int wickets) {
+		Image wicket1Btn = (buttonsParent.GetChild(5)).GetComponent<Image>();
+		Image wicket3Btn = (buttonsParent.GetChild(6)).GetComponent<Image>();
+		Image wicket5Btn = (buttonsParent.GetChild(7)).GetComponent<Image>();
+		Image dailyBtn = (buttonsParent.GetChild(8)).GetComponent<Image>();
+		Image alltimeBtn = (buttonsParent.GetChild(9)).GetComponent<Image>();
+		Image careerBtn = (buttonsParent.GetChild(10)).GetComponent<Image>();
 
-		btn1.sprite = _1WicketOriginalSprite;
-		btn2.sprite = _3WicketOriginalSprite;
-		btn3.sprite = _5WicketOriginalSprite;
+		wicket1Btn.sprite = _1WicketOriginalSprite;
+		wicket3Btn.sprite = _3WicketOriginalSprite;
+		wicket5Btn.sprite = _5WicketOriginalSprite;
 
-		btn4.sprite = _dailyOriginalSprite;
-		btn5.sprite = _alltimeOriginalSprite;
-		btn6.sprite = _careerOriginalSprite;
+		dailyBtn.sprite = _dailyOriginalSprite;
+		alltimeBtn.sprite = _alltimeOriginalSprite;
+		careerBtn.sprite = _careerOriginalSprite;
 
 		foreach (Image btnImg in btnImage) {
 			btnImg.sprite = _btnSprite;
@@ -142,29 +142,29 @@ public class LeaderboardData : MonoBehaviour {
 		(buttonsParent.GetChild(10).transform.GetChild(0).GetComponent<Text>()).color = Color.white;
 
 		if (lb_type == 0) {
-			btn4.sprite = _dailySelectedSprite;
+			dailyBtn.sprite = _dailySelectedSprite;
 			(buttonsParent.GetChild(8).transform.GetChild(0).GetComponent<Text>()).color = Color.black;
 		}
 		else if (lb_type == 1) {
-			btn5.sprite = _alltimeSelectedSprite;
+			alltimeBtn.sprite = _alltimeSelectedSprite;
 			(buttonsParent.GetChild(9).transform.GetChild(0).GetComponent<Text>()).color = Color.black;
 		}
 		else if (lb_type == 2) {
 		}
 
-		if (num == 1) {
+		if (wickets == 1) {
 			(buttonsParent.GetChild(5).transform.GetChild(0).GetComponent<Text>()).color = Color.black;
 			foreach (Image btnImg in btnImage) {
 				btnImg.sprite = _1WicketSelectSprite;
 			}
 		}
-		else if (num == 3) {
+		else if (wickets == 3) {
 			(buttonsParent.GetChild(6).transform.GetChild(0).GetComponent<Text>()).color = Color.black;
 			foreach (Image btnImg in btnImage) {
 				btnImg.sprite = _3WicketSelectSprite;
 			}
 		}
-		else if (num == 5) {
+		else if (wickets == 5) {
 			(buttonsParent.GetChild(7).transform.GetChild(0).GetComponent<Text>()).color = Color.black;
 			foreach (Image btnImg in btnImage) {
 				btnImg.sprite = _5WicketSelectSprite;
@@ -173,15 +173,15 @@ public class LeaderboardData : MonoBehaviour {
 	}
 
 	void SwapImagesForCareer() {
-		Image btn4 = (buttonsParent.GetChild(8)).GetComponent<Image>();
-		Image btn5 = (buttonsParent.GetChild(9)).GetComponent<Image>();
-		Image btn6 = (buttonsParent.GetChild(10)).GetComponent<Image>();
+		Image dailyBtn = (buttonsParent.GetChild(8)).GetComponent<Image>();
+		Image alltimeBtn = (buttonsParent.GetChild(9)).GetComponent<Image>();
+		Image careerBtn = (buttonsParent.GetChild(10)).GetComponent<Image>();
 
-		btn4.sprite = _dailyOriginalSprite;
-		btn5.sprite = _alltimeOriginalSprite;
-		btn6.sprite = _careerOriginalSprite;
+		dailyBtn.sprite = _dailyOriginalSprite;
+		alltimeBtn.sprite = _alltimeOriginalSprite;
+		careerBtn.sprite = _careerOriginalSprite;
 
-		btn6.sprite = _careerSelectedSprite;
+		careerBtn.sprite = _careerSelectedSprite;
 		(buttonsParent.GetChild(10).transform.GetChild(0).GetComponent<Text>()).color = Color.black;
 	}
 
@@ -256,12 +256,12 @@ public class LeaderboardData : MonoBehaviour {
 		SetWicketWiseLeaderboard(selectedWicket);
 	}
 	
-	public void SetWicketWiseLeaderboard(int num) {
+	public void SetWicketWiseLeaderboard(int wickets) {
 		S_ShowLeaderboardData();
 		ShowLeaderboard();
-		selectedWicket = num;
+		selectedWicket = wickets;
 
-		if (num == 1) {
+		if (wickets == 1) {
 			SwapImage((buttonsParent.GetChild(5)).GetComponentsInChildren<Image>(), 1);
 			if (m_LeaderboardData_1.Count > 0 || lb_type == 2) {
 				if (lb_type == 0) {
@@ -275,10 +275,10 @@ public class LeaderboardData : MonoBehaviour {
 				}
 			}
 			else {
-				m_GetLeaderBoard(num);
+				m_GetLeaderBoard(wickets);
 			}
 		}
-		else if (num == 3) {
+		else if (wickets == 3) {
 			SwapImage((buttonsParent.GetChild(6)).GetComponentsInChildren<Image>(), 3);
 			if (m_LeaderboardData_3.Count > 0 || lb_type == 2) {
 				if (lb_type == 0) {
@@ -292,10 +292,10 @@ public class LeaderboardData : MonoBehaviour {
 				}
 			}
 			else {
-				m_GetLeaderBoard(num);
+				m_GetLeaderBoard(wickets);
 			}
 		}
-		else if (num == 5) {
+		else if (wickets == 5) {
 			SwapImage((buttonsParent.GetChild(7)).GetComponentsInChildren<Image>(), 5);
 			if (m_LeaderboardData_5.Count > 0 || lb_type == 2) {
 				if (lb_type == 0) {
@@ -309,7 +309,7 @@ public class LeaderboardData : MonoBehaviour {
 				}
 			}
 			else {
-				m_GetLeaderBoard(num);
+				m_GetLeaderBoard(wickets);
 			}
 		}
 	}
