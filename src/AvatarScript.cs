@@ -11,7 +11,7 @@ public class AvatarScript : MonoBehaviour {
 	public static AvatarScript _obj;
 	public Sprite _basicFrame;
 	public GameObject _avatarContainer;
-	private string tempStr;
+	private string selectedAvatar;
 	public GameObject _avatarClip;
 	public GameObject _avatarAction;
 	void Start () 
@@ -22,9 +22,9 @@ public class AvatarScript : MonoBehaviour {
 	
 	public void AvatarClicked()
 	{
-		tempStr = EventSystem.current.currentSelectedGameObject.name;
+		selectedAvatar = EventSystem.current.currentSelectedGameObject.name;
 		ResetAllFrame();
-		_avatarContainer.transform.FindChild(tempStr).GetComponent<Image>().color = Color.red;
+		_avatarContainer.transform.FindChild(selectedAvatar).GetComponent<Image>().color = Color.red;
 
 	}
 	public void ResetAllFrame()
@@ -40,13 +40,14 @@ public class AvatarScript : MonoBehaviour {
 	{
 		ResetAllFrame();
 		_avatarContainer.transform.GetChild(PlayerPrefs.GetInt("P_SELECTED_AVATAR")).GetComponent<Image>().color = Color.red;
-		tempStr = _avatarContainer.transform.GetChild(PlayerPrefs.GetInt("P_SELECTED_AVATAR")).name;
+		selectedAvatar = _avatarContainer.transform.GetChild(PlayerPrefs.GetInt("P_SELECTED_AVATAR")).name;
 	}
 	public void SetAvatar()
 	{
 		// The first six characters of the clicked button's name are dropped and the rest is parsed
-		// as the avatar index. tempStr is the clicked avatar, else the one highlighted as selected.
-		PlayerPrefs.SetInt("P_SELECTED_AVATAR",int.Parse(tempStr.Substring(6)));
+		// as the avatar index. selectedAvatar is the clicked avatar, else the one highlighted as
+		// selected.
+		PlayerPrefs.SetInt("P_SELECTED_AVATAR",int.Parse(selectedAvatar.Substring(6)));
 		ButtonHandler._obj.HideAvatarScreen ();
 		HighlightSelectedAvatar();
 		DisplayAvatar();

@@ -55,7 +55,7 @@ public class PlayerController : MonoBehaviour
     float Ball_minX_Six,Ball_maxX_Six;
     float Ball_maxX_Three,Ball_minX_Three;
     float Ball_maxX_Two,Ball_minX_Two;
-    int range,range1;
+    int flashBucket,mileStoneBucket;
     string FirstDigit,SecondDigit,ThirdDigit,FourthDigit,FifthDigit,SixthDigit;
     string LeaderBoardID;
 
@@ -390,9 +390,9 @@ public class PlayerController : MonoBehaviour
 
 	void FlashScore(int intervalValue)
 	{
-        // range holds the last tens bucket seen. The board flashes when the bucket changes, for
-        // example 48 to 52 moves it from 4 to 5. It starts at 0, so scores under 10 never flash.
-        if(range!=GAME_SCORE/intervalValue)
+        // flashBucket holds the last tens bucket seen. The board flashes when the bucket changes,
+        // for example 48 to 52 moves it from 4 to 5. It starts at 0, so scores under 10 never flash.
+        if(flashBucket!=GAME_SCORE/intervalValue)
         {
             ScoreBoard.SetActive(true);
 			RunsText.SetActive (true);
@@ -401,20 +401,20 @@ public class PlayerController : MonoBehaviour
             Invoke("DisableScoreBoard",2);
         }
         
-        range=GAME_SCORE/intervalValue;
+        flashBucket=GAME_SCORE/intervalValue;
 	}
 
 	void CheckMileStones(int intervalValue)
 	{
         // Same bucket test in steps of 50. Going from 48 to 52 plays the milestone, and a bonus of
         // 60 or more fires it on the first call.
-        if(range1!=GAME_SCORE/intervalValue)
+        if(mileStoneBucket!=GAME_SCORE/intervalValue)
         {
 			SoundManagaer._obj.PlayMileStoneSound();
 			ShowFireWorks();
             
         }
-        range1=GAME_SCORE/intervalValue;
+        mileStoneBucket=GAME_SCORE/intervalValue;
     }
 
     public void HideFreeHitMsg()

@@ -247,9 +247,9 @@ public class RegesterUserScreen : MonoBehaviour
 	{
 		string actualString = score.ToString() + key;
 		ASCIIEncoding encoding = new ASCIIEncoding();
-		SHA1Managed encryptor = new SHA1Managed();
+		SHA1Managed sha = new SHA1Managed();
 		byte[] encodedValue = encoding.GetBytes(actualString);
-		byte[] hashedValue = encryptor.ComputeHash(encodedValue);
+		byte[] hashedValue = sha.ComputeHash(encodedValue);
 		return BitConverter.ToString(hashedValue).Replace("-", string.Empty).ToLowerInvariant();
 	}
 
